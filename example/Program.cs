@@ -30,7 +30,8 @@ public static class Program
         var manager = new GameObject("GameManager", typeof(GameManager)).GetComponent<GameManager>();
         manager.gover = new GameObject("GameOver");
         var weapon = new GameObject("Weapon", typeof(Animator), typeof(DestroyAfterDelay)) { tag = "arma2" }.AsPrefab();
-        var explosion = new GameObject("Explosion", typeof(ParticleSystem), typeof(autodestruc)).AsPrefab().GetComponent<ParticleSystem>();
+        var explosion = new GameObject("Explosion", typeof(ParticleSystem), typeof(autodestruc)).AsPrefab()
+            .GetComponent<ParticleSystem>();
         manager.targets = new[] { "good", "bad" }.Select(tag => new GameObject(tag, typeof(Rigidbody), typeof(AudioSource),
             typeof(Target), typeof(EventPointerDown)) { tag = tag }.AsPrefab()).ToList();
         foreach (var target in manager.targets.Select(t => t.GetComponent<Target>()))
