@@ -70,7 +70,7 @@ using UnityEngine.SceneManagement;
         public void OnMouseDown()
         {
             // Spawns the weapon one unit below the target and plays its hit animation.
-            GameObject auxiliar = Instantiate(arma, gameObject.transform.position - new Vector3(0,1,0),
+            GameObject auxiliar = Instantiate(arma, gameObject.transform.position - Vector3.up,
                 Quaternion.identity);
             auxiliar.GetComponent<Animator>().SetTrigger("golpea");
             if(gameObject.CompareTag("bad"))
