@@ -54,10 +54,9 @@ using UnityEngine.SceneManagement;
             if (other.CompareTag("KillZone") && !gameObject.CompareTag("bad"))
             {
                 Destroy(gameObject);
-                int points = GameObject.Find("GameManager").GetComponent<GameManager>().puntos;
                 // Deducts 10 only when the score is above 10, so it never goes below zero; exactly
                 // 10 stays 10.
-                if (points > 10)
+                if (GameObject.Find("GameManager").GetComponent<GameManager>().puntos > 10)
                     GameObject.Find("GameManager").GetComponent<GameManager>().puntos -= 10;
                 puntuacion.text = "Puntuación " + GameObject.Find("GameManager").GetComponent<GameManager>().puntos.ToString();
             }
@@ -87,8 +86,7 @@ using UnityEngine.SceneManagement;
             {
 
                 GameObject.Find("GameManager").GetComponent<GameManager>().puntos += 100;
-                int points = GameObject.Find("GameManager").GetComponent<GameManager>().puntos;
-                puntuacion.text = "Puntuación " + points.ToString();
+                puntuacion.text = "Puntuación " + GameObject.Find("GameManager").GetComponent<GameManager>().puntos.ToString();
                 Destroy(gameObject);
             }
             // Runs after both branches, so even a destroyed good target leaves its explosion,
@@ -108,8 +106,7 @@ using UnityEngine.SceneManagement;
             {
                 Debug.Log("rebote!2");
                 GameObject.Find("GameManager").GetComponent<GameManager>().puntos += 100;
-                int points = GameObject.Find("GameManager").GetComponent<GameManager>().puntos;
-                puntuacion.text = "Puntuación " + points.ToString();
+                puntuacion.text = "Puntuación " + GameObject.Find("GameManager").GetComponent<GameManager>().puntos.ToString();
                 Destroy(gameObject);
 
 
