@@ -69,9 +69,9 @@ using UnityEngine.SceneManagement;
         public void OnMouseDown()
         {
             // Spawns the weapon one unit below the target and plays its hit animation.
-            GameObject auxiliar = Instantiate(arma, gameObject.transform.position - Vector3.up,
+            GameObject weapon = Instantiate(arma, gameObject.transform.position - Vector3.up,
                 Quaternion.identity);
-            auxiliar.GetComponent<Animator>().SetTrigger("golpea");
+            weapon.GetComponent<Animator>().SetTrigger("golpea");
             if(gameObject.CompareTag("bad"))
             {
                 puntuacion.text = "Puntuación " + GameObject.Find("GameManager").GetComponent<GameManager>().puntos.ToString();
